@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class JetScript : MonoBehaviour
+{
+	public JetScript () {}
+
+	public virtual void OnCollisionEnter (Collision collision)
+	{
+		print(RuntimeServices.op_Addition("COLLISION! with ", collision.gameObject.name));
+		((GameObject.Find("XScriptholder").GetComponent(typeof(Xscript))) as Xscript).jetCollision(collision.gameObject);
+	}
+
+	public virtual void OnCollisionStay (Collision collisionInfo)
+	{
+		((GameObject.Find("XScriptholder").GetComponent(typeof(Xscript))) as Xscript).addDamage((collisionInfo.gameObject.name));
+	}
+
+	public virtual void Main () {}
+}
