@@ -21,6 +21,7 @@ namespace UnityEngine
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject copy = Clone(original as GameObject ?? ((Component)original).gameObject);
+			copy.name += "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			return original is GameObject ? copy : copy.GetComponent(original.GetType());
@@ -28,7 +29,7 @@ namespace UnityEngine
 
 		static GameObject Clone (GameObject original)
 		{
-			GameObject copy = new GameObject(original.name + "(Clone)");
+			GameObject copy = new GameObject(original.name);
 			copy.transform.position = original.transform.position;
 			copy.transform.rotation = original.transform.rotation;
 			foreach (Component c in original.components.Skip(1))
