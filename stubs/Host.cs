@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		public static Action<string> Report = Console.WriteLine;
 
-		public static readonly List<GameObject> Objects = new List<GameObject>();
+		internal static readonly List<GameObject> Objects = new List<GameObject>();
 
 		internal static readonly List<(MonoBehaviour target, string method, float time)> Invokes = new List<(MonoBehaviour, string, float)>();
 
@@ -27,8 +27,7 @@ namespace UnityEngine
 
 		public static void Load (string scene)
 		{
-			Objects.ForEach(o => o.destroyed = true);
-			Objects.Clear();
+			Objects.ToList().ForEach(Remove);
 			Invokes.Clear();
 			Touches.Clear();
 			Build(scene);
