@@ -186,7 +186,9 @@ public class Jobs
 	[Fact]
 	public void J8_a_touchdown_on_the_deck_scores_and_saves_the_progress ()
 	{
-		string said = Start("FieldScene", Flying + "touch PlanePhantasy DeckCollider\nwait 160");
+		Start("FieldScene", Flying + "touch PlanePhantasy DeckCollider\nwait 101");
+		Assert.Equal(2.9F, Game1.flightSpeed, 3);
+		string said = Go("wait 3059");
 		Assert.Contains("sound: PlaneTires", said);
 		Assert.Contains("Great job!\n10 points for an epic landing!", Screen);
 		Assert.Contains("<pokal10big>", Screen);
@@ -196,7 +198,7 @@ public class Jobs
 		Assert.Equal(20, GameObject.Find("Main Camera").GetComponent<Camera>().fieldOfView, 3);
 		Start("FieldScene", Flying);
 		Assert.Equal(60, GameObject.Find("Main Camera").GetComponent<Camera>().fieldOfView);
-		Go("touch PlanePhantasy Floor\nwait 160");
+		Go("touch PlanePhantasy Floor\nwait 3160");
 		Assert.Contains("You failed!\nYou missed the runway?", Screen);
 	}
 
@@ -205,10 +207,10 @@ public class Jobs
 	{
 		File.WriteAllText(prefs, "CrashlanderLevelsComplete=2\nCrashlanderLevel1Score=9\n");
 		Start("Titel", "wait 1");
-		Go(Flying + "mouse 0.5\nwait 1\ntouch PlanePhantasy DeckCollider\nwait 160", "FieldScene");
+		Go(Flying + "mouse 0.016\nwait 1\ntouch PlanePhantasy DeckCollider\nwait 3160", "FieldScene");
 		Assert.Contains("Great job!\n8 points for an epic landing!", Screen);
 		Assert.Contains("<pokal8big>", Screen);
-		Go("key r\nwait 1\n" + Flying + "mouse 2.4\nwait 1\ntouch PlanePhantasy DeckCollider\nwait 160");
+		Go("key r\nwait 1\n" + Flying + "mouse 0.0785\nwait 1\ntouch PlanePhantasy DeckCollider\nwait 3160");
 		Assert.Contains("Great job!\n1 points for this landing!", Screen);
 		Assert.DoesNotContain("<pokal", Screen);
 		Assert.Equal("CrashlanderLevelsComplete=2\nCrashlanderLevel1Score=9\n", Saved);
@@ -294,7 +296,7 @@ public class Jobs
 		string crashed = Flying + "mouse 15\nwait 1\ntouch PlanePhantasy Terrain\nwait 51\n";
 		Assert.Equal(2, Start("FieldScene", crashed + "click Try Again\nwait 51").Split("scene: FieldScene").Length - 1);
 		Assert.Contains("scene: Titel", Start("FieldScene", crashed + "click Main Menu\nwait 51"));
-		Assert.Contains("scene: LevelChooser", Start("FieldScene", Flying + "touch PlanePhantasy DeckCollider\nwait 160\nclick Level Selector\nwait 51"));
+		Assert.Contains("scene: LevelChooser", Start("FieldScene", Flying + "touch PlanePhantasy DeckCollider\nwait 3160\nclick Level Selector\nwait 51"));
 		Assert.EndsWith("scene: FieldScene\n", Start("FieldScene", "wait 20\nkey r\nwait 1"));
 	}
 }

@@ -16,7 +16,7 @@ public partial class Xscript : MonoBehaviour
 
 
     public int rotationSpeed = 2;
-    public int flightSpeed = 3;
+    public float flightSpeed = 3;
     public float flightspeedReduce = 0.001f;
 
     public int radarFactor = 5;
@@ -272,7 +272,7 @@ public partial class Xscript : MonoBehaviour
 			
 			if(!engineRuns){
 				if(flightSpeed>0)
-					flightSpeed=(int)(flightSpeed-flightspeedReduce);
+					flightSpeed=flightSpeed-flightspeedReduce;
 				if(flightSpeed<0)
 					flightSpeed=0;
 			}
