@@ -42,6 +42,9 @@ public class Jobs
 
 	const string ToChooser = "wait 1\nclick Start Game\nwait 52";
 
+	// From a touchdown until the plane has slowed to a stop and the end screen shows.
+	const string ToEndScreen = "wait 3160\n";
+
 	[Fact]
 	public void J1_title_screen_opens_and_closes_instruction_and_credits ()
 	{
@@ -198,7 +201,7 @@ public class Jobs
 		Assert.Equal(20, GameObject.Find("Main Camera").GetComponent<Camera>().fieldOfView, 3);
 		Start("FieldScene", Flying);
 		Assert.Equal(60, GameObject.Find("Main Camera").GetComponent<Camera>().fieldOfView);
-		Go("touch PlanePhantasy Floor\nwait 3160");
+		Go("touch PlanePhantasy Floor\n" + ToEndScreen);
 		Assert.Contains("You failed!\nYou missed the runway?", Screen);
 	}
 
@@ -207,10 +210,10 @@ public class Jobs
 	{
 		File.WriteAllText(prefs, "CrashlanderLevelsComplete=2\nCrashlanderLevel1Score=9\n");
 		Start("Titel", "wait 1");
-		Go(Flying + "mouse 0.016\nwait 1\ntouch PlanePhantasy DeckCollider\nwait 3160", "FieldScene");
+		Go(Flying + "mouse 0.016\nwait 1\ntouch PlanePhantasy DeckCollider\n" + ToEndScreen, "FieldScene");
 		Assert.Contains("Great job!\n8 points for an epic landing!", Screen);
 		Assert.Contains("<pokal8big>", Screen);
-		Go("key r\nwait 1\n" + Flying + "mouse 0.0785\nwait 1\ntouch PlanePhantasy DeckCollider\nwait 3160");
+		Go("key r\nwait 1\n" + Flying + "mouse 0.0785\nwait 1\ntouch PlanePhantasy DeckCollider\n" + ToEndScreen);
 		Assert.Contains("Great job!\n1 points for this landing!", Screen);
 		Assert.DoesNotContain("<pokal", Screen);
 		Assert.Equal("CrashlanderLevelsComplete=2\nCrashlanderLevel1Score=9\n", Saved);
@@ -296,7 +299,7 @@ public class Jobs
 		string crashed = Flying + "mouse 15\nwait 1\ntouch PlanePhantasy Terrain\nwait 51\n";
 		Assert.Equal(2, Start("FieldScene", crashed + "click Try Again\nwait 51").Split("scene: FieldScene").Length - 1);
 		Assert.Contains("scene: Titel", Start("FieldScene", crashed + "click Main Menu\nwait 51"));
-		Assert.Contains("scene: LevelChooser", Start("FieldScene", Flying + "touch PlanePhantasy DeckCollider\nwait 3160\nclick Level Selector\nwait 51"));
+		Assert.Contains("scene: LevelChooser", Start("FieldScene", Flying + "touch PlanePhantasy DeckCollider\n" + ToEndScreen + "click Level Selector\nwait 51"));
 		Assert.EndsWith("scene: FieldScene\n", Start("FieldScene", "wait 20\nkey r\nwait 1"));
 	}
 }
