@@ -102,8 +102,6 @@ namespace UnityEngine
 
 		public Light light => GetComponent<Light>();
 
-		public Component GetComponent (Type type) => gameObject.GetComponent(type);
-
 		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T>();
 	}
 

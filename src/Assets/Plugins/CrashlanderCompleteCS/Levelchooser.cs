@@ -78,7 +78,7 @@ public class Levelchooser : MonoBehaviour
 			Camera.main.audio.Stop();
 			endDisplayState = 1;
 			level = 1;
-			((Camera.main.GetComponent(typeof(fadeinout))) as fadeinout).fadeOut();
+			Camera.main.GetComponent<fadeinout>().fadeOut();
 		}
 
 		// Level 2
@@ -93,7 +93,7 @@ public class Levelchooser : MonoBehaviour
 				Camera.main.audio.Stop();
 				endDisplayState = 1;
 				level = 2;
-				((Camera.main.GetComponent(typeof(fadeinout))) as fadeinout).fadeOut();
+				Camera.main.GetComponent<fadeinout>().fadeOut();
 			}
 		}
 		else
@@ -114,7 +114,7 @@ public class Levelchooser : MonoBehaviour
 				Camera.main.audio.Stop();
 				endDisplayState = 1;
 				level = 3;
-				((Camera.main.GetComponent(typeof(fadeinout))) as fadeinout).fadeOut();
+				Camera.main.GetComponent<fadeinout>().fadeOut();
 			}
 		}
 		else

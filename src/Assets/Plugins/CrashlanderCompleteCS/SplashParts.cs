@@ -18,7 +18,7 @@ public class SplashParts : MonoBehaviour
 		}
 		if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(collision.gameObject, "name"), "F16OnDeck"))
 		{
-			((GameObject.Find("XScriptholder").GetComponent(typeof(Xscript))) as Xscript).doExplode(collision.gameObject);
+			GameObject.Find("XScriptholder").GetComponent<Xscript>().doExplode(collision.gameObject);
 		}
 	}
 

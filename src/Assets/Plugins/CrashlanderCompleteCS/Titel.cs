@@ -50,7 +50,7 @@ public class Titel : MonoBehaviour
 				doClickSound();
 				Camera.main.audio.Stop();
 				endDisplayState = 1;
-				((Camera.main.GetComponent(typeof(fadeinout))) as fadeinout).fadeOut();
+				Camera.main.GetComponent<fadeinout>().fadeOut();
 			}
 
 			GUI.skin = customGUISkinSecond;

@@ -25,7 +25,7 @@ public class ZoomInWhenNeeded : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		Camera zoomCamera = (GetComponent(typeof(Camera))) as Camera;
+		Camera zoomCamera = GetComponent<Camera>();
 		if(zoomIn && zoomCamera.fieldOfView > minFieldOfView)
 		{
 			zoomCamera.fieldOfView = zoomCamera.fieldOfView - zoomSpeed * Time.deltaTime;

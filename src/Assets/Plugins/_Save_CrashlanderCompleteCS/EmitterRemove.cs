@@ -10,7 +10,7 @@ public class EmitterRemove : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		if(!(((GameObject.Find("XScriptholder").GetComponent(typeof(Xscript))) as Xscript)).engineRuns)
+		if(!GameObject.Find("XScriptholder").GetComponent<Xscript>().engineRuns)
 		{
 			UnityEngine.Object.DestroyObject(gameObject);
 		}

@@ -12,7 +12,7 @@ public class EnemyJetScript : MonoBehaviour
 	{
 		if("Sea" == collision.gameObject.name)
 		{
-			((GameObject.Find("XScriptholder").GetComponent(typeof(Xscript))) as Xscript).doSplash(gameObject);
+			GameObject.Find("XScriptholder").GetComponent<Xscript>().doSplash(gameObject);
 		}
 	}
 

@@ -11,12 +11,12 @@ public class JetScriptLevel2 : MonoBehaviour
 	public virtual void OnCollisionEnter (Collision collision)
 	{
 		print(RuntimeServices.op_Addition("COLLISION! with ", collision.gameObject.name));
-		((GameObject.Find("XScriptholder").GetComponent(typeof(Xscript))) as Xscript).jetCollision(collision.gameObject);
+		GameObject.Find("XScriptholder").GetComponent<Xscript>().jetCollision(collision.gameObject);
 	}
 
 	public virtual void OnCollisionStay (Collision collisionInfo)
 	{
-		((GameObject.Find("XScriptholder").GetComponent(typeof(Xscript))) as Xscript).addDamage((collisionInfo.gameObject.name));
+		GameObject.Find("XScriptholder").GetComponent<Xscript>().addDamage(collisionInfo.gameObject.name);
 	}
 
 	public virtual void Update () {}

@@ -10,7 +10,7 @@ public class Level3Specific : MonoBehaviour
 
 	public virtual void doEndFunctionFailed ()
 	{
-		((GameObject.Find("AircraftCarrier").GetComponent(typeof(ShipSirene))) as ShipSirene).doSirene();
+		GameObject.Find("AircraftCarrier").GetComponent<ShipSirene>().doSirene();
 	}
 
 	public virtual void Main () {}
