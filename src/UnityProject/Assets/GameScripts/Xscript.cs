@@ -303,16 +303,16 @@ public partial class Xscript : MonoBehaviour
 			if(engineRuns == true){
 				float forceY = ascendingforce*flightSpeed + reStartZForce;
 				
-				float forceY2 = forceY*Mathf.Cos((flightangle-0)/180*3.1415926535f);
-				float forceX = forceY*Mathf.Sin((flightangle-0)/180*3.1415926535f);
+				float forceY2 = forceY*Mathf.Cos((flightangle-0)/180*Mathf.PI);
+				float forceX = forceY*Mathf.Sin((flightangle-0)/180*Mathf.PI);
 
-				float forceZ = 0-forceX*Mathf.Cos((flightdirection-90)/180*3.1415926535f);
-				float forceX2 = forceX*Mathf.Sin((flightdirection-90)/180*3.1415926535f);
+				float forceZ = 0-forceX*Mathf.Cos((flightdirection-90)/180*Mathf.PI);
+				float forceX2 = forceX*Mathf.Sin((flightdirection-90)/180*Mathf.PI);
 				airplane.rigidbody.AddForce(forceZ,forceY2,forceX2);
 				
 				
-				float forceZf = 10*(0-flightSpeed*Mathf.Cos((flightdirection-90)/180*3.1415926535f));
-				float forceXf = 10*(flightSpeed*Mathf.Sin((flightdirection-90)/180*3.1415926535f));
+				float forceZf = 10*(0-flightSpeed*Mathf.Cos((flightdirection-90)/180*Mathf.PI));
+				float forceXf = 10*(flightSpeed*Mathf.Sin((flightdirection-90)/180*Mathf.PI));
 
 				airplane.rigidbody.AddForce(forceZf,0,forceXf);
 			}
@@ -394,7 +394,7 @@ public partial class Xscript : MonoBehaviour
 			//GROUND & DECK
 			if(collision.name=="DeckCollider" || collision.name=="Terrain" || collision.name=="Floor"){
 				//GROUND OR DECK
-		        if(collision.name == "DeckCollider" && !(flightangle >= 20) && !(flightangle <= -20))
+		        if(collision.name == "DeckCollider" && !(flightangle >= maxLandingAngle) && !(flightangle <= 0-maxLandingAngle))
 					doLandingSound();
 				else
 					doGroundSound();
