@@ -40,7 +40,6 @@ public class Titel : MonoBehaviour
 
 	public virtual void OnGUI ()
 	{
-		bool shown = true;
 		GUI.skin = customGUISkin;
 		GUI.DrawTexture(new Rect(0, 0, 900, 500), titelImg);
 		if(!showInstruction && !showCredits)
@@ -65,7 +64,7 @@ public class Titel : MonoBehaviour
 				showCredits = true;
 			}
 		}
-		if(showInstruction == shown || showCredits == shown)
+		if(showInstruction || showCredits)
 		{
 			GUI.DrawTexture(new Rect(113, 0, 673, 500), layerImg);
 			GUI.skin = customGUISkinSecond;
@@ -76,7 +75,7 @@ public class Titel : MonoBehaviour
 				showInstruction = false;
 			}
 		}
-		if(showInstruction == shown)
+		if(showInstruction)
 		{
 			GUI.TextField(
 				new Rect(185, 220, 530, 230),
@@ -84,7 +83,7 @@ public class Titel : MonoBehaviour
 				instructionScreenStyle);
 			GUI.DrawTexture(new Rect(145, 16, 610, 173), instImg);
 		}
-		if(showCredits == shown)
+		if(showCredits)
 		{
 			GUI.TextField(
 				new Rect(185, 220, 530, 230),

@@ -213,7 +213,7 @@ public partial class Xscript : MonoBehaviour
 						reStartPhase = 0;
 						print("Airplane: "+airplane.transform.rotation);
 
-						object AB = Instantiate(this.AfterBurner, airplane.transform.position, airplane.transform.rotation);
+						Instantiate(this.AfterBurner, airplane.transform.position, airplane.transform.rotation);
 						AudioSource.PlayClipAtPoint(AfterBurnerAudioclip, airplane.transform.position);
 					}
 			    }
@@ -375,10 +375,9 @@ public partial class Xscript : MonoBehaviour
 		if(currentCam == "cam2")
             setCam("cam1");
 	}
-    public virtual void jetCollision  (GameObject getCollisionObject)
+    public virtual void jetCollision  (GameObject collision)
 	{
 	    if(!jetCrashed){
-			GameObject collision = getCollisionObject;
 			print("Collided with "+collision.name);
 			engineRuns = false;
 			Destroy(GameObject.Find("JetSmoke"));
@@ -469,15 +468,15 @@ public partial class Xscript : MonoBehaviour
 	
 	public virtual void doSplash(GameObject getObject)
 	{
-		object plume = Instantiate(Spritzer, getObject.transform.position, getObject.transform.rotation);
-		object jetDummy = Instantiate(ExplodingF16, getObject.transform.position, getObject.transform.rotation);
+		Instantiate(Spritzer, getObject.transform.position, getObject.transform.rotation);
+		Instantiate(ExplodingF16, getObject.transform.position, getObject.transform.rotation);
 		Destroy(getObject);
 	}
 	
 	public virtual void doExplode(GameObject getObject)
 	{
-		object expl = Instantiate(Explosion, getObject.transform.position, getObject.transform.rotation);
-		object jetDummy = Instantiate(ExplodingF16, getObject.transform.position, getObject.transform.rotation);
+		Instantiate(Explosion, getObject.transform.position, getObject.transform.rotation);
+		Instantiate(ExplodingF16, getObject.transform.position, getObject.transform.rotation);
 		Vector3 explosionPos = getObject.transform.position;
 		Collider[] colliders = Physics.OverlapSphere(explosionPos, 20);
 		
@@ -690,7 +689,7 @@ public partial class Xscript : MonoBehaviour
 	public virtual void doWinSound ()
 	{
 		if(currentCam == "cam1")
-			playSound(winSound,(Camera.main.transform).position,1);
+			playSound(winSound,Camera.main.transform.position,1);
 		if(currentCam == "cam2")
 			playSound(winSound,airplaneCam.transform.position,1);
 		if(currentCam == "cam3")
@@ -700,7 +699,7 @@ public partial class Xscript : MonoBehaviour
 	public virtual void doClickSound ()
 	{
 		if(currentCam == "cam1")
-			playSound(Mouseclicksound,(Camera.main.transform).position,1);
+			playSound(Mouseclicksound,Camera.main.transform.position,1);
 		if(currentCam == "cam2")
 			playSound(Mouseclicksound,airplaneCam.transform.position,1);
 		if(currentCam == "cam3")
