@@ -480,12 +480,12 @@ public partial class Xscript : MonoBehaviour
 		Vector3 explosionPos = getObject.transform.position;
 		Collider[] colliders = Physics.OverlapSphere(explosionPos, 20);
 		
-        foreach (Collider ua in colliders) 
+        foreach (Collider hit in colliders) 
         { 
-	            if(ua)
-		            if (ua.rigidbody) 
+	            if(hit)
+		            if (hit.rigidbody) 
 		            { 
-		            	ua.rigidbody.AddExplosionForce(50.0f, explosionPos, 20, 10.0f); 
+		            	hit.rigidbody.AddExplosionForce(50.0f, explosionPos, 20, 10.0f); 
 		            } 
         } 
 		
@@ -519,8 +519,8 @@ public partial class Xscript : MonoBehaviour
 		GUI.DrawTexture(airportPoint,altAirfieldTexture);
 		GUI.matrix = Mairport;
 		Matrix4x4 Maltitude = GUI.matrix;
-		float Rotationmaxval = ((plane_alt/490)*360)+180;
-		GUIUtility.RotateAroundPivot(Rotationmaxval, new Vector2(690, 419));
+		float altitudeRotation = ((plane_alt/490)*360)+180;
+		GUIUtility.RotateAroundPivot(altitudeRotation, new Vector2(690, 419));
 		
 		Rect altitudePoint = new Rect(687, 418, 6, 38);
 		GUI.DrawTexture(altitudePoint,altitudeTexture);
