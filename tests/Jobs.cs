@@ -36,7 +36,7 @@ public class Jobs
 
 	static GameObject Plane => GameObject.Find("PlanePhantasy");
 
-	static Xscript Game1 => GameObject.Find("XScriptholder").GetComponent<Xscript>();
+	static Xscript Flight => GameObject.Find("XScriptholder").GetComponent<Xscript>();
 
 	const string Flying = "wait 110\n";
 
@@ -46,7 +46,7 @@ public class Jobs
 	const string ToEndScreen = "wait 3160\n";
 
 	[Fact]
-	public void J1_title_screen_opens_and_closes_instruction_and_credits ()
+	public void Title_screen_opens_and_closes_instruction_and_credits ()
 	{
 		Start("Titel", "wait 1");
 		Assert.Contains("[Start Game]\n[Instruction]\n[Credits]", Screen);
@@ -58,7 +58,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J2_title_screen_reads_saved_progress ()
+	public void Title_screen_reads_saved_progress ()
 	{
 		File.WriteAllText(prefs, "CrashlanderLevelsComplete=2\nCrashlanderLevel1Score=9\nCrashlanderLevel3Cam=cam3\n");
 		string said = Start("Titel", "wait 1");
@@ -80,7 +80,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J3_start_game_fades_out_and_opens_the_level_chooser_50_frames_later ()
+	public void Start_game_fades_out_and_opens_the_level_chooser_50_frames_later ()
 	{
 		Start("Titel", "wait 50");
 		Assert.Equal(0, GUI.color.a, 3);
@@ -91,7 +91,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J4_level_chooser_offers_the_levels_completed_and_shows_the_best_score ()
+	public void Level_chooser_offers_the_levels_completed_and_shows_the_best_score ()
 	{
 		File.WriteAllText(prefs, "CrashlanderLevelsComplete=1\nCrashlanderLevel1Score=9\n");
 		Start("Titel", ToChooser);
@@ -117,14 +117,14 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J5_the_plane_flies_banks_and_turns_with_the_mouse_under_the_camera ()
+	public void The_plane_flies_banks_and_turns_with_the_mouse_under_the_camera ()
 	{
 		Start("FieldScene", Flying);
 		Vector3 start = Plane.transform.position;
 		float rotor = GameObject.Find("Rotor").transform.localEulerAngles.z;
 		Go("mouse 5\nwait 1");
 		Assert.Equal(10, Plane.transform.localEulerAngles.z);
-		Assert.Equal(-179.7F, Game1.flightdirection, 3);
+		Assert.Equal(-179.7F, Flight.flightdirection, 3);
 		Go("key left\nwait 1");
 		Assert.Equal(8, Plane.transform.localEulerAngles.z);
 		Assert.True(Plane.transform.position.z > start.z);
@@ -144,12 +144,12 @@ public class Jobs
 		for (int frame = 0; frame < 400; frame++)
 		{
 			Go("wait 1");
-			Assert.InRange(Game1.flightdirection, -180, 180);
+			Assert.InRange(Flight.flightdirection, -180, 180);
 		}
 	}
 
 	[Fact]
-	public void J6_full_speed_pitches_up_and_back_with_the_afterburner_following ()
+	public void Full_speed_pitches_up_and_back_with_the_afterburner_following ()
 	{
 		string said = Start("FieldScene", Flying + "key space\nwait 45");
 		Assert.Contains("sound: AfterBurnerAudioclip", said);
@@ -162,7 +162,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J7_camera_views_are_chosen_saved_per_level_and_used_at_the_next_start ()
+	public void Camera_views_are_chosen_saved_per_level_and_used_at_the_next_start ()
 	{
 		string said = Start("FieldScene", Flying + "button 1\nwait 1");
 		Assert.Contains("Current Cam: cam2", said);
@@ -187,10 +187,10 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J8_a_touchdown_on_the_deck_scores_and_saves_the_progress ()
+	public void A_touchdown_on_the_deck_scores_and_saves_the_progress ()
 	{
 		Start("FieldScene", Flying + "touch PlanePhantasy DeckCollider\nwait 101");
-		Assert.Equal(2.9F, Game1.flightSpeed, 3);
+		Assert.Equal(2.9F, Flight.flightSpeed, 3);
 		string said = Go("wait 3059");
 		Assert.Contains("sound: PlaneTires", said);
 		Assert.Contains("Great job!\n10 points for an epic landing!", Screen);
@@ -237,7 +237,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J9_a_crash_explodes_the_plane_and_the_wreck_breaks_up ()
+	public void A_crash_explodes_the_plane_and_the_wreck_breaks_up ()
 	{
 		string said = Start("FieldScene", Flying + "mouse 15\nwait 1\ntouch PlanePhantasy Terrain\nwait 1");
 		Assert.Contains("Explosion! Collided with Terrain in bad angle...", said);
@@ -253,7 +253,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J9_at_sea_the_plane_splashes_the_carrier_sounds_its_sirene_and_debris_splashes_or_blows_up_jets ()
+	public void At_sea_the_plane_splashes_the_carrier_sounds_its_sirene_and_debris_splashes_or_blows_up_jets ()
 	{
 		Start("SeaScene", "wait 1");
 		float[] flashes = Enumerable.Range(0, 25).Select(_ => { Go("wait 1"); return GameObject.Find("Light").GetComponent<Light>().intensity; }).ToArray();
@@ -275,7 +275,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J10_flying_off_the_radar_fails ()
+	public void Flying_off_the_radar_fails ()
 	{
 		string said = Start("FieldScene", "wait 650");
 		Assert.Contains("Out of Radar!!", said);
@@ -294,7 +294,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J11_the_end_screen_buttons_and_r_load_the_next_scene ()
+	public void The_end_screen_buttons_and_r_load_the_next_scene ()
 	{
 		string crashed = Flying + "mouse 15\nwait 1\ntouch PlanePhantasy Terrain\nwait 51\n";
 		Assert.Equal(2, Start("FieldScene", crashed + "click Try Again\nwait 51").Split("scene: FieldScene").Length - 1);
